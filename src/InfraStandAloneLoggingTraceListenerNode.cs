@@ -1,0 +1,121 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+
+using Microsoft.Practices.EnterpriseLibrary.Configuration.Design;
+using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration;
+using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration.Design.TraceListeners;
+using Microsoft.Practices.EnterpriseLibrary.Logging.Configuration.Design.Formatters;
+using Rendario.EnterpriseLibrary.Extensions.Design.Properties;
+
+
+namespace Rendario.EnterpriseLibrary.Extensions.Design {
+    /// <summary>
+    /// Design-time node for the file listener; it holds the file name, size limit and formatter
+    /// link that are written back as configuration data.
+    /// </summary>
+    public sealed class InfraStandAloneLoggingTraceListenerNode : TraceListenerNode {
+        private string formatterName;
+        private string loggingFileName;
+        private uint fileSize;
+        private FormatterNode formatterNode;
+
+        /// <summary>
+        /// A node added from the editor starts from default data rather than from loaded settings.
+        /// </summary>
+        public InfraStandAloneLoggingTraceListenerNode()
+            : this(GetDefaultData()) {
+        }
+
+        /// <summary>
+        /// Only the formatter name is kept here; the formatter node itself is linked later through
+        /// SetFormatterReference, once formatter nodes exist.
+        /// </summary>
+        public InfraStandAloneLoggingTraceListenerNode(InfraStandaloneLoggingTraceListenerData traceListenerData) {
+            this.Rename(traceListenerData.Name);
+            this.TraceOutputOptions = traceListenerData.TraceOutputOptions;
+            loggingFileName = traceListenerData.LoggingFileName;
+            fileSize = traceListenerData.FileSize;
+            this.formatterName = traceListenerData.Formatter;
+        }
+
+        /// <summary>
+        /// Builds a new data object on each read, so edits in the node are picked up every time the
+        /// configuration is saved.
+        /// </summary>
+        public override TraceListenerData TraceListenerData {
+            get {
+                InfraStandaloneLoggingTraceListenerData result = new InfraStandaloneLoggingTraceListenerData(this.Name, loggingFileName, fileSize, formatterName);
+                result.TraceOutputOptions = this.TraceOutputOptions;
+                return result;
+            }
+        }
+
+        [SRDescription("InfraLoggingTraceListenerLoggingName", typeof(Resources))]
+        [SRCategory("CategoryGeneral", typeof(Resources))]
+        public string LoggingFileName {
+            get { return loggingFileName; }
+            set { loggingFileName = value; }
+        }
+
+        [SRDescription("InfraLoggingTraceListenerFileSize", typeof(Resources))]
+        [SRCategory("CategoryGeneral", typeof(Resources))]
+        public uint FileSize {
+            get { return fileSize; }
+            set { fileSize = value; }
+        }
+        
+        [Editor(typeof(ReferenceEditor), typeof(UITypeEditor))]
+        [ReferenceType(typeof(FormatterNode))]
+        [SRDescription("FormatDescription", typeof(Resources))]
+        [SRCategory("CategoryGeneral", typeof(Resources))]
+        public FormatterNode Formatter {
+            get {
+                return this.formatterNode;
+            }
+            set {
+                // CreateReference swaps the event hooks from the old formatter to the new one, so
+                // removal and rename of the linked node keep this node in step.
+                this.formatterNode = LinkNodeHelper.CreateReference(formatterNode, value, OnFormatterNodeRemoved, OnFormatterNodeRenamed);
+                // Clearing the link stores an empty name, which is what the saved data then
+                // carries.
+                this.formatterName = (this.formatterNode == null) ? string.Empty : formatterNode.Name;
+            }
+        }
+
+        private static InfraStandaloneLoggingTraceListenerData EnsureDataNotNull(InfraStandaloneLoggingTraceListenerData configurationData) {
+            if (configurationData == null) {
+                throw new ArgumentNullException("configurationData");
+            }
+            return configurationData;
+        }
+        private static InfraStandaloneLoggingTraceListenerData GetDefaultData() {
+            // Default size is 1048576, that is 1024 * 1024; file name and formatter start empty.
+            InfraStandaloneLoggingTraceListenerData tempData = new InfraStandaloneLoggingTraceListenerData("InfraDefaultLoggingTraceListner", "", 1048576, "");
+            return tempData;
+        }
+
+        /// <summary>
+        /// Called with each formatter node; only the one whose name matches the stored name becomes
+        /// the link, so a node with no stored name stays unlinked.
+        /// </summary>
+        protected override void SetFormatterReference(ConfigurationNode formatterNodeReference) {
+            if (this.formatterName == formatterNodeReference.Name) {
+                this.Formatter = (FormatterNode)formatterNodeReference;
+            }
+        }
+
+        /// <summary>
+        /// Drops only the node link; the stored formatter name is left as it was.
+        /// </summary>
+        private void OnFormatterNodeRemoved(object sender, ConfigurationNodeChangedEventArgs e) {
+            this.formatterNode = null;
+        }
+        /// <summary>
+        /// Keeps the stored name in step so the saved data still points at the renamed formatter.
+        /// </summary>
+        private void OnFormatterNodeRenamed(object sender, ConfigurationNodeChangedEventArgs e) {
+            this.formatterName = e.Node.Name;
+        }
+    }
+}
