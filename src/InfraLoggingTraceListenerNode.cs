@@ -31,7 +31,7 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         /// SetFormatterReference, once formatter nodes exist.
         /// </summary>
         public InfraLoggingTraceListenerNode(InfraLoggingTraceListnerData traceListenerData) {
-            this.Rename(traceListenerData.Name);
+            this.Rename(EnsureDataNotNull(traceListenerData).Name);
             this.TraceOutputOptions = traceListenerData.TraceOutputOptions;
             loggingName = traceListenerData.LoggingName;
             registryKey = traceListenerData.RegistryKey;

@@ -32,7 +32,7 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         /// SetFormatterReference, once formatter nodes exist.
         /// </summary>
         public InfraStandAloneLoggingTraceListenerNode(InfraStandaloneLoggingTraceListenerData traceListenerData) {
-            this.Rename(traceListenerData.Name);
+            this.Rename(EnsureDataNotNull(traceListenerData).Name);
             this.TraceOutputOptions = traceListenerData.TraceOutputOptions;
             loggingFileName = traceListenerData.LoggingFileName;
             fileSize = traceListenerData.FileSize;
