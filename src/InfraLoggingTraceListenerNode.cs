@@ -105,10 +105,12 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         }
 
         /// <summary>
-        /// Drops only the node link; the stored formatter name is left as it was.
+        /// Drops the node link and clears the stored formatter name, so the saved data names no
+        /// formatter that is gone.
         /// </summary>
         private void OnFormatterNodeRemoved(object sender, ConfigurationNodeChangedEventArgs e) {
             this.formatterNode = null;
+            this.formatterName = string.Empty;
         }
         /// <summary>
         /// Keeps the stored name in step so the saved data still points at the renamed formatter.

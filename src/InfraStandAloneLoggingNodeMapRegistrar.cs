@@ -14,7 +14,7 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
 
         public override void Register() {                                                                         
             // A multiple node map, so several file listeners may coexist in one configuration.
-            AddMultipleNodeMap(Resources.InfraLoggingTraceListenerNode, typeof(InfraStandAloneLoggingTraceListenerNode), typeof(InfraStandaloneLoggingTraceListenerData));
+            AddMultipleNodeMap(Resources.InfraStandAloneLoggingTraceListenerNode, typeof(InfraStandAloneLoggingTraceListenerNode), typeof(InfraStandaloneLoggingTraceListenerData));
         }
     }
 }

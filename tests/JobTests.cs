@@ -118,8 +118,9 @@ namespace Rendario.EnterpriseLibrary.Extensions.Tests {
             text.Rename("Old");
             xml.Remove();
             Assert.Null(Formatter(node));
-            Assert.EndsWith(" Formatter=Xml", Saved(node));
+            Assert.EndsWith(" Formatter=", Saved(node));
 
+            Link(node, text);
             Link(node, null);
             Assert.EndsWith(" Formatter=", Saved(node));
         }
