@@ -12,13 +12,13 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         public InfraLoggingCommandRegistrar(IServiceProvider serviceProvider) : base(serviceProvider) { }
 
         public override void Register() {
-            AddRollingFileTraceListenerCommand();
+            AddInfraLoggingTraceListenerCommand();
 
             // Runs after the add command so the node also gets the shared commands of the design
             // framework.
             AddDefaultCommands(typeof(InfraLoggingTraceListenerNode));
         }
-        private void AddRollingFileTraceListenerCommand() {
+        private void AddInfraLoggingTraceListenerCommand() {
             // A multiple-child command, so a collection may hold any number of these listeners.
             AddMultipleChildNodeCommand(Resources.InfraLoggingTraceListenerUICommandText, Resources.InfraLoggingTraceListenerUICommandLongText,  typeof(InfraLoggingTraceListenerNode), typeof(TraceListenerCollectionNode));
         }

@@ -12,13 +12,13 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         public InfraStandAloneLoggingCommandRegistrar(IServiceProvider serviceProvider) : base(serviceProvider) { }
 
         public override void Register() {
-            AddRollingFileTraceListenerCommand();
+            AddInfraStandAloneLoggingTraceListenerCommand();
 
             // Runs after the add command so the node also gets the shared commands of the design
             // framework.
             AddDefaultCommands(typeof(InfraStandAloneLoggingTraceListenerNode));
         }
-        private void AddRollingFileTraceListenerCommand() {            
+        private void AddInfraStandAloneLoggingTraceListenerCommand() {            
             // A multiple-child command, so a collection may hold any number of these file
             // listeners.
             AddMultipleChildNodeCommand(Resources.InfraStandAloneLoggingTraceListenerUICommandText, Resources.InfraStandAloneLoggingTraceListenerUICommandLongText, typeof(InfraStandAloneLoggingTraceListenerNode), typeof(TraceListenerCollectionNode));
