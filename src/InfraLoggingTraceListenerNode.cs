@@ -90,8 +90,7 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         }
         private static InfraLoggingTraceListnerData GetDefaultData() {
             // Log name, registry key and formatter all start empty for a new node.
-            InfraLoggingTraceListnerData tempData = new InfraLoggingTraceListnerData("InfraLoggingTraceListner", "", "", "");
-            return tempData;
+            return new InfraLoggingTraceListnerData("InfraLoggingTraceListner", "", "", "");
         }
 
         /// <summary>

@@ -91,8 +91,7 @@ namespace Rendario.EnterpriseLibrary.Extensions.Design {
         }
         private static InfraStandaloneLoggingTraceListenerData GetDefaultData() {
             // Default size is 1048576, that is 1024 * 1024; file name and formatter start empty.
-            InfraStandaloneLoggingTraceListenerData tempData = new InfraStandaloneLoggingTraceListenerData("InfraDefaultLoggingTraceListner", "", 1048576, "");
-            return tempData;
+            return new InfraStandaloneLoggingTraceListenerData("InfraDefaultLoggingTraceListner", "", 1048576, "");
         }
 
         /// <summary>
